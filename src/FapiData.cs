@@ -38,7 +38,7 @@ namespace DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts
             if (ReferenceEquals(this, other)) return true;
             // Only Identity and Value are compared here. ErrorCode is not part of this check.
             return Identity.Equals(other.Identity)
-                   && Value.Equals(other.Value);
+                   && object.Equals(Value, other.Value);
         }
 
         public override int GetHashCode()
