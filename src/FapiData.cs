@@ -47,7 +47,6 @@ namespace DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts
             {
                 var hashCode = Identity?.GetHashCode() ?? 0;
                 hashCode = (hashCode*397) ^ (Value?.GetHashCode() ?? 0);
-                hashCode = (hashCode*397) ^ ErrorCode.GetHashCode();
                 return hashCode;
             }
         }

@@ -349,10 +349,10 @@ namespace DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts
 
             if(fval <0)
             {
-                // A negative value whose low bitCount bits are all zero cannot be told apart from
-                // zero in the field, so it is rejected. With bitCount 4, -16 is rejected because
-                // -16 & 0xF is 0.
-                if((fval & (long)mask) == 0)
+                // A negative value below the field's signed minimum, or whose low bitCount bits are
+                // all zero, does not fit. With bitCount 8, -200 is rejected because the minimum is
+                // -128; with bitCount 4, -16 is rejected because -16 & 0xF is 0.
+                if((fval & (long)mask) == 0 || fval < -(long)(mask >> 1) - 1)
                     throw new ArgumentException("ParameterName: " + parameterName + " - Negative value does not fit into given Mask");
 
                 // Masking keeps only the low bitCount bits of the two's complement. With bitCount
@@ -364,9 +364,10 @@ namespace DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts
                 result = (ulong)fval;
             }
 
-            // Only positive values can exceed the mask here, since negative results were masked
-            // above. With bitCount 8 and radixPos 0, 300 is rejected.
-            if (result > mask)
+            // Only positive values can exceed the limit here, since negative results were masked
+            // above. A signed field keeps its top bit for the sign. With bitCount 8 and radixPos 0,
+            // 300 is rejected, and so is 200 when signed.
+            if (result > (signed && fval >= 0 ? mask >> 1 : mask))
             {
                 throw new ArgumentException("ParameterName: " + parameterName + " - Value too large to store");
             }

@@ -82,6 +82,7 @@ namespace FapiFramework.Contracts.Tests
 
             var data = new FapiData(SetId, new FapiScalarValue(7, 8));
             AssertEqualWithHash(data, new FapiData(new FapiId(1, 2, FapiRequestMode.SetClientInput), new FapiScalarValue(7, 8)));
+            AssertEqualWithHash(data, new FapiData(SetId, new FapiScalarValue(7, 8)) {ErrorCode = 3});
             Assert.False(data.Equals(new FapiData(SetId, new FapiScalarValue(7, 16))));
             Assert.False(new FapiScalarValue(0, 8).Equals(new FapiVectorValue(new uint[] {0}, 8)));
             Assert.False(new FapiVectorValue(new uint[] {0}, 8).Equals(new FapiScalarValue(0, 8)));

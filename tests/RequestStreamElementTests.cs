@@ -44,6 +44,8 @@ namespace FapiFramework.Contracts.Tests
             Assert.Throws<ArgumentException>(() => element.SetValue(8, 0, 0, false, 256.0));
             Assert.Throws<ArgumentException>(() => element.SetValue(8, 0, 0, false, -1.0));
             Assert.Throws<ArgumentException>(() => element.SetValue(4, 0, 0, true, -16.0));
+            Assert.Throws<ArgumentException>(() => element.SetValue(8, 0, 0, true, -200.0));
+            Assert.Throws<ArgumentException>(() => element.SetValue(8, 0, 0, true, 200.0));
             Assert.Equal(0u, element.Value);
         }
     }
