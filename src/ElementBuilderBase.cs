@@ -35,7 +35,7 @@ namespace DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts
             // detection compares the same two id kinds.
             var id = VectorIndex.HasValue
                 ? CreateVectorElementFapiId(VectorIndex.Value)
-                : (FapiId) CreateFapiId();
+                : CreateFapiId();
 
             FapiValue value;
             switch (_requestMode)
@@ -127,11 +127,11 @@ namespace DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts
         {
             var firstElementId = x.VectorIndex.HasValue
                 ? x.CreateVectorElementFapiId(x.VectorIndex.Value)
-                : (FapiId) x.CreateFapiId();
+                : x.CreateFapiId();
 
             var secondElementId = y.VectorIndex.HasValue
                 ? y.CreateVectorElementFapiId(y.VectorIndex.Value)
-                : (FapiId) y.CreateFapiId();
+                : y.CreateFapiId();
 
             return firstElementId.GetType() == secondElementId.GetType() && object.Equals(firstElementId, secondElementId);
         }
