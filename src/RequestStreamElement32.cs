@@ -17,8 +17,7 @@ namespace DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts
         {
             // BitConverter writes the bytes in the platform's byte order, which is little-endian
             // on common hardware.
-            var result = BitConverter.GetBytes(Value);
-            return result;
+            return BitConverter.GetBytes(Value);
         }
     }
 }

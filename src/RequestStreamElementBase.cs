@@ -276,8 +276,7 @@ namespace DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts
         /// </param>
         public void SetValue(int bitcount, int shift, int radixPos, bool signed, double valToSet, string parameterName = "unknown")
         {
-            ulong val2Set = FloatToFix(valToSet, bitcount, radixPos, signed, parameterName);
-            SetValue(bitcount, shift, val2Set, parameterName);
+            SetValue(bitcount, shift, FloatToFix(valToSet, bitcount, radixPos, signed, parameterName), parameterName);
         }
 
         /// <summary>
