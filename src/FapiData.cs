@@ -1,5 +1,3 @@
-using System;
-
 namespace DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts
 {
     /// <summary>

@@ -1,7 +1,5 @@
 namespace DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts
 {
-    using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
-
     /// <summary>
     /// Groups request modes into the categories that callers branch on.
     /// </summary>
