@@ -32,7 +32,7 @@ namespace DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts
             var sb = new StringBuilder();
             // The first line gives mode and program, followed by one line per data entry.
             sb.AppendLine($"{nameof(Workmode)}: {WorkingMode}, ProgramNumber {ProgramNumber}");
-            AppendDataSets(sb, nameof(Data), Data);
+            AppendData(sb, nameof(Data), Data);
             return sb.ToString();
         }
 
@@ -62,7 +62,7 @@ namespace DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts
             }
         }
 
-        private static void AppendDataSets(StringBuilder sb, string label, IEnumerable<FapiData> fapiDatas)
+        private static void AppendData(StringBuilder sb, string label, IEnumerable<FapiData> fapiDatas)
         {
             // When Data is null, the label is left out as well.
             if (fapiDatas == null) return;

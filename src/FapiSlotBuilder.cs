@@ -27,9 +27,9 @@ namespace DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts
         {
             // Calling WithService twice with the same id adds two separate service builders;
             // duplicates are checked only inside a service.
-            var newElement = new ServiceBuilder(this, id, _elementBuilderComparer);
-            _serviceBuilders.Add(newElement);
-            return newElement;
+            var serviceBuilder = new ServiceBuilder(this, id, _elementBuilderComparer);
+            _serviceBuilders.Add(serviceBuilder);
+            return serviceBuilder;
         }
 
         public IList<FapiData> Build()

@@ -302,9 +302,9 @@ namespace DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts
 
             // The value is checked against the mask above, so only bits inside the field are
             // written, and bits outside the field are kept.
-            ulong mask = (bitmask & valToSet) << shift;
+            ulong fieldBits = (bitmask & valToSet) << shift;
             ulong clearmask = (_maxMask & ~MakeMask(bitCount, shift));
-            this.InternalValue = mask | (clearmask & this.InternalValue);
+            this.InternalValue = fieldBits | (clearmask & this.InternalValue);
         }
 
         /// <summary>
